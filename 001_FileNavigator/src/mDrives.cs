@@ -1,0 +1,60 @@
+using System;
+using System.Runtime.CompilerServices;
+using Microsoft.VisualBasic;
+using Microsoft.VisualBasic.CompilerServices;
+
+namespace FileNavigator
+{
+	internal static class mDrives
+	{
+		/// <summary>
+		/// Joins the drive roots with no separator, so "C:\" and "D:\" give "C:\D:\". Callers read
+		/// it three characters per drive.
+		/// </summary>
+		public static string GetLogicalDrives()
+		{
+			string[] array = System.IO.Directory.GetLogicalDrives();
+			string text = "";
+			string text2 = "";
+			string[] array2 = array;
+			for (int i = 0; i < array2.Length; i = checked(i + 1))
+			{
+				text = array2[i];
+				text2 += text;
+			}
+			return text2;
+		}
+
+		public static string IsDriveReady(string stDrivePath)
+		{
+			object obj = RuntimeHelpers.GetObjectValue(Interaction.CreateObject("Scripting.FileSystemObject", ""));
+			try
+			{
+				object[] array = new object[1] { stDrivePath };
+				object[] array2 = array;
+				bool[] array3 = new bool[1] { true };
+				// The true flag makes late binding copy the argument back, as for a ByRef
+				// parameter.
+				object objectValue = RuntimeHelpers.GetObjectValue(NewLateBinding.LateGet(obj, null, "GetDrive", array, null, null, array3));
+				if (array3[0])
+				{
+					stDrivePath = (string)Conversions.ChangeType(RuntimeHelpers.GetObjectValue(array2[0]), typeof(string));
+				}
+				object objectValue2 = RuntimeHelpers.GetObjectValue(objectValue);
+				if (Conversions.ToBoolean(NewLateBinding.LateGet(objectValue2, null, "IsReady", new object[0], null, null, null)))
+				{
+					return "R";
+				}
+				return "N";
+			}
+			catch (Exception ex)
+			{
+				ProjectData.SetProjectError(ex);
+				ProjectData.ClearProjectError();
+			}
+			{
+				return "N";
+			}
+		}
+	}
+}
