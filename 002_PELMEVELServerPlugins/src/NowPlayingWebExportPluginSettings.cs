@@ -1,10 +1,7 @@
 using System.Configuration;
 using System.Runtime.Remoting;
 using System.Runtime.Remoting.Channels;
-using Melih.FTPClient;
 using log4net;
-using PELMEVEL.Database;
-using PELMEVEL.RemoteObjects;
 
 namespace PELMEVEL.ServerPlugins
 {
