@@ -88,8 +88,9 @@ namespace Tests
         [Fact]
         public void AddLogicalDrivesLabelsDrivesByTypeAndSkipsDrivesWithNoRoot()
         {
-            TreeNode root = new cNavigator().Nodes.Add("My Computer");
-            new cNavigator().AddLogicalDrives(root, "C:\\Q:\\R:\\");
+            cNavigator navigator = new cNavigator();
+            TreeNode root = navigator.Nodes.Add("My Computer");
+            navigator.AddLogicalDrives(root, "C:\\Q:\\R:\\");
             Assert.Equal(new[] { "Local Disk (C:)", "Ram Disk (R:)" }, Texts(root.Nodes));
             Assert.Equal(4, root.Nodes[0].ImageIndex);
         }
@@ -97,8 +98,9 @@ namespace Tests
         [Fact]
         public void AddRootFoldersAddsSortedFoldersAndGreysHiddenOnes()
         {
-            TreeNode root = new cNavigator().Nodes.Add("My Computer");
-            new cNavigator().AddRootFolders(root, folder + "/");
+            cNavigator navigator = new cNavigator();
+            TreeNode root = navigator.Nodes.Add("My Computer");
+            navigator.AddRootFolders(root, folder + "/");
             Assert.Equal(new[] { folder + "/.a", folder + "/b", folder + "/c" }, Texts(root.Nodes));
             Assert.Equal(System.Drawing.Color.LightSteelBlue, root.Nodes[0].ForeColor);
             Assert.NotEqual(System.Drawing.Color.LightSteelBlue, root.Nodes[1].ForeColor);
