@@ -57,14 +57,19 @@ namespace Tests
         [Fact]
         public void ListFilesListsUpRowFoldersAndFilesWithSizes()
         {
+            using (FileStream big = File.Create(Path.Combine(folder, "z.bin")))
+            {
+                big.SetLength(5000000000);
+            }
             cFileList list = new cFileList();
             list.ListFiles(folder + "/", "*.*");
-            Assert.Equal(new[] { "Up Dir..", ".a", "b", "c", "x.txt", "y.log" }, Texts(list));
+            Assert.Equal(new[] { "Up Dir..", ".a", "b", "c", "x.txt", "y.log", "z.bin" }, Texts(list));
             Assert.Equal(System.Drawing.Color.LightSteelBlue, list.Items[1].ForeColor);
             Assert.NotEqual(System.Drawing.Color.LightSteelBlue, list.Items[2].ForeColor);
             Assert.Equal("1,234", list.Items[4].SubItems[2].Text);
+            Assert.Equal("5,000,000,000", list.Items[6].SubItems[2].Text);
             Assert.Equal(3, mVariables.FOLDER_COUNT);
-            Assert.Equal(2, mVariables.FILE_COUNT);
+            Assert.Equal(3, mVariables.FILE_COUNT);
         }
 
         [Fact]

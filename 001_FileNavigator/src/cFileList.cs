@@ -69,7 +69,7 @@ namespace FileNavigator
 						{
 							// Each file is packed as name, "¬" and formatted size, e.g.
 							// "a.txt¬1,234", and split apart again when rows are added.
-							fileArray[cntArray[1]] = lwfdData.cFileName + "¬" + Strings.Format(lwfdData.nFileSizeLow, "#,0");
+							fileArray[cntArray[1]] = lwfdData.cFileName + "¬" + Strings.Format(((long)(uint)lwfdData.nFileSizeHigh << 32) | (uint)lwfdData.nFileSizeLow, "#,0");
 						}
 						cntArray[1] = checked((short)(cntArray[1] + 1));
 					}
