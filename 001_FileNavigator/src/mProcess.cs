@@ -7,8 +7,8 @@ namespace FileNavigator
 	internal sealed class mProcess
 	{
 		/// <summary>
-		/// Some names share a value (2 and 3), so the switch below matches on numbers, not on these
-		/// names.
+		/// ShellExecute's error codes. ERROR_FILE_NOT_FOUND and SE_ERR_FNF share 2, and
+		/// ERROR_PATH_NOT_FOUND and SE_ERR_PNF share 3; the switch below uses the ERROR_ names.
 		/// </summary>
 		private const long ERROR_BAD_FORMAT = 11L;
 
@@ -45,54 +45,52 @@ namespace FileNavigator
 		/// </summary>
 		public static void ExecuteApplication(int inHandle, string stFilePath, string stFolderPath)
 		{
-			int handle = inHandle;
 			string stOperation = "open";
 			string stParameters = null;
-			int num = mWinAPI.ShellExecute(handle, ref stOperation, ref stFilePath, ref stParameters, ref stFolderPath, 1);
-			switch (num)
+			long result = mWinAPI.ShellExecute(inHandle, ref stOperation, ref stFilePath, ref stParameters, ref stFolderPath, 1);
+			switch (result)
 			{
-			case 11:
+			case ERROR_BAD_FORMAT:
 				MessageBox.Show("The .exe file is invalid (non-Microsoft Win32® .exe or error in .exe image).", "", MessageBoxButtons.OK, MessageBoxIcon.Hand);
 				break;
-			case 2:
+			case ERROR_FILE_NOT_FOUND:
 				MessageBox.Show("The specified file was not found.", "", MessageBoxButtons.OK, MessageBoxIcon.Hand);
 				break;
-			case 3:
+			case ERROR_PATH_NOT_FOUND:
 				MessageBox.Show("The specified path was not found.", "", MessageBoxButtons.OK, MessageBoxIcon.Hand);
 				break;
-			case 5:
+			case SE_ERR_ACCESSDENIED:
 				MessageBox.Show("The operating system denied access to the specified file.", "", MessageBoxButtons.OK, MessageBoxIcon.Hand);
 				break;
-			case 27:
+			case SE_ERR_ASSOCINCOMPLETE:
 				MessageBox.Show("The file name association is incomplete or invalid.", "", MessageBoxButtons.OK, MessageBoxIcon.Hand);
 				break;
-			case 30:
+			case SE_ERR_DDEBUSY:
 				MessageBox.Show("The Dynamic Data Exchange (DDE) transaction could not be completed because other DDE transactions were being processed.", "", MessageBoxButtons.OK, MessageBoxIcon.Hand);
 				break;
-			case 29:
+			case SE_ERR_DDEFAIL:
 				MessageBox.Show("The DDE transaction failed.", "", MessageBoxButtons.OK, MessageBoxIcon.Hand);
 				break;
-			case 28:
+			case SE_ERR_DDETIMEOUT:
 				MessageBox.Show("The DDE transaction could not be completed because the request timed out.", "", MessageBoxButtons.OK, MessageBoxIcon.Hand);
 				break;
-			case 32:
+			case SE_ERR_DLLNOTFOUND:
 				MessageBox.Show("The specified dynamic-link library (DLL) was not found.", "", MessageBoxButtons.OK, MessageBoxIcon.Hand);
 				break;
 			// 31 means no program is associated with the file type, so rundll32 shows the system
 			// "Open With" dialog for the file instead of an error message.
-			case 31:
+			case SE_ERR_NOASSOC:
 			{
-				int handle2 = inHandle;
 				string lpOperation = null;
 				string lpFile = "RUNDLL32.exe";
 				string lpParameters = "shell32.dll, OpenAs_RunDLL " + stFilePath;
-				num = mWinAPI.ShellExecute(handle2, ref lpOperation, ref lpFile, ref lpParameters, ref stFolderPath, 1);
+				result = mWinAPI.ShellExecute(inHandle, ref lpOperation, ref lpFile, ref lpParameters, ref stFolderPath, 1);
 				break;
 			}
-			case 8:
+			case SE_ERR_OOM:
 				MessageBox.Show("There was not enough memory to complete the operation.", "", MessageBoxButtons.OK, MessageBoxIcon.Hand);
 				break;
-			case 26:
+			case SE_ERR_SHARE:
 				MessageBox.Show("A sharing violation occurred.", "", MessageBoxButtons.OK, MessageBoxIcon.Hand);
 				break;
 			}
