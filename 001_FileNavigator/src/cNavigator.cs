@@ -105,7 +105,7 @@ namespace FileNavigator
 			{
 				// Uses the same three-character stepping as AddLogicalDrives: j rises by 2 and
 				// then by 1.
-				for (short j = (short)1; j <= Strings.Len(stLogicalDrives) - 1; j = checked((short)(j + 2)), j = (short)unchecked(j + 1))
+				for (short j = (short)1; j <= Strings.Len(stLogicalDrives) - 1; j = (short)(j + 2 + 1))
 				{
 					string lpDrive = Strings.Mid(stLogicalDrives, (int)j, 2);
 					driveType = mWinAPI.GetDriveType(ref lpDrive);
@@ -134,7 +134,7 @@ namespace FileNavigator
 			string lpDrive = Strings.Mid(stDrivePath, 1, 2);
 			driveType = mWinAPI.GetDriveType(ref lpDrive);
 			// Removable drives (type 2) are not read, so no folders are listed for them.
-			if (driveType != 2L)
+			if (driveType != 2)
 			{
 				bExists = System.IO.Directory.Exists(stDrivePath);
 				if (bExists)
@@ -186,7 +186,7 @@ namespace FileNavigator
 			{
 				BeginUpdate();
 				Cursor = Cursors.WaitCursor;
-				AddFolders((System.Windows.Forms.TreeNode)e.Node, stPath);
+				AddFolders(e.Node, stPath);
 				EndUpdate();
 				Cursor = Cursors.Default;
 			}
@@ -201,14 +201,13 @@ namespace FileNavigator
 		    int findHandle;
 		    int result;
 		    mWinAPI.SHFILEINFO lpFileInfo;
-		    System.Windows.Forms.TreeNode tnTreeNode, tnTreeNode2;
+		    System.Windows.Forms.TreeNode tnTreeNode, tnFolderNode;
 		    mWinAPI.WIN32_FIND_DATA lwfdData = new mWinAPI.WIN32_FIND_DATA();
 		    lpFileInfo = new mWinAPI.SHFILEINFO();
-		    long uFlags = (long)17408;
-		    cNavigator cNavigator = this;
-		    cNavigator.BeginUpdate();
+		    int uFlags = 17408;
+		    BeginUpdate();
 		    // Sorted keeps the added nodes in alphabetical order.
-		    cNavigator.Sorted = true;
+		    Sorted = true;
 		    foreach (System.Windows.Forms.TreeNode node in tnNode.Nodes)
 		    {
 		        tnTreeNode = node;
@@ -218,7 +217,7 @@ namespace FileNavigator
 		            // returns without visiting later children.
 		            if (tnTreeNode.LastNode.Index >= 0)
 		            {
-		                cNavigator.EndUpdate();
+		                EndUpdate();
 		                return;
 		            }
 		        }
@@ -237,24 +236,20 @@ namespace FileNavigator
 		                {
 		                    lpFileInfo.iIcon = 4;
 		                    stFilePath = stPath + tnTreeNode.Text + "\\" + lwfdData.cFileName;
-		                    IntPtr ptrInt = mWinAPI.SHGetFileInfo(ref stFilePath, 0, ref lpFileInfo, System.Runtime.InteropServices.Marshal.SizeOf(lpFileInfo), (int)uFlags);
-		                    tnTreeNode2 = tnNode.Nodes[(int)((long)tnTreeNode.Index)].Nodes.Add(lwfdData.cFileName);
+		                    mWinAPI.SHGetFileInfo(ref stFilePath, 0, ref lpFileInfo, System.Runtime.InteropServices.Marshal.SizeOf(lpFileInfo), uFlags);
+		                    tnFolderNode = tnNode.Nodes[tnTreeNode.Index].Nodes.Add(lwfdData.cFileName);
 		                    // An attribute value other than exactly 16, such as hidden or
 		                    // read-only, greys the folder.
 		                    if (lwfdData.dwFileAttributes != 16)
 		                    {
-		                        System.Windows.Forms.TreeNode tnFolderNode = tnTreeNode2;
 		                        tnFolderNode.ImageIndex = lpFileInfo.iIcon;
 		                        tnFolderNode.SelectedImageIndex = lpFileInfo.iIcon;
 		                        tnFolderNode.ForeColor = System.Drawing.Color.LightSteelBlue;
-		                        tnFolderNode = null;
 		                    }
 		                    else
 		                    {
-		                        System.Windows.Forms.TreeNode tnFolderNode = tnTreeNode2;
 		                        tnFolderNode.ImageIndex = lpFileInfo.iIcon;
 		                        tnFolderNode.SelectedImageIndex = lpFileInfo.iIcon;
-		                        tnFolderNode = null;
 		                    }
 		                    mWinAPI.DestroyIcon(lpFileInfo.hIcon.ToInt32());
 		                }
@@ -264,7 +259,7 @@ namespace FileNavigator
 		        while (result != 0);
 		        result = mWinAPI.FindClose(findHandle);
 		    }
-		    cNavigator.EndUpdate();
+		    EndUpdate();
 		}
 	}
 }
