@@ -21,20 +21,19 @@ namespace FileNavigator
             folderArray = System.IO.Directory.GetDirectories(stPath);
             fileArray = System.IO.Directory.GetFiles(stPath);
             short[] indexArray = new short[3];
-            cFileList cFileList = this;
-            cFileList.BeginUpdate();
-            cFileList.Items.Clear();
+            BeginUpdate();
+            Items.Clear();
             System.IO.DirectoryInfo parentDirectoryInfo = System.IO.Directory.GetParent(stPath);
             // A null parent means stPath is a drive root, so the first row cannot go up.
             if (parentDirectoryInfo == null)
             {
-                item = cFileList.Items.Add("Root Folder..");
+                item = Items.Add("Root Folder..");
                 item.ForeColor = System.Drawing.Color.WhiteSmoke;
                 item.BackColor = System.Drawing.Color.SteelBlue;
             }
             else
             {
-                item = cFileList.Items.Add("Up Dir..");
+                item = Items.Add("Up Dir..");
                 item.BackColor = System.Drawing.Color.LightBlue;
             }
 
@@ -81,12 +80,12 @@ namespace FileNavigator
 
 			Array.Sort(folderArray);
 			Array.Sort(fileArray);
-            mVariables.FOLDER_COUNT = (int)folderArray.Length;
+            mVariables.FOLDER_COUNT = folderArray.Length;
             fileIndex = 0;
             cntArray[0] = 0;
-            for (short lastFolder = checked((short)Information.UBound(folderArray, 1)); cntArray[0] <= lastFolder; cntArray[0] = checked((short)unchecked(cntArray[0] + 1)))
+            for (short lastFolder = checked((short)Information.UBound(folderArray, 1)); cntArray[0] <= lastFolder; cntArray[0] = checked((short)(cntArray[0] + 1)))
             {
-                item = cFileList.Items.Add(folderArray[cntArray[0]], 4);
+                item = Items.Add(folderArray[cntArray[0]], 4);
                 stFilePath = stPath + folderArray[cntArray[0]];
                 // Any attribute besides the plain directory value, such as hidden or system, greys
                 // the row.
@@ -98,10 +97,9 @@ namespace FileNavigator
                 subItems.Add("File Folder");
                 subItems.Add("");
                 subItems.Add("00/00/0000 00:00:00");
-                subItems = null;
             }
             cntArray[0] = 0;
-            for (short lastFile = checked((short)Information.UBound(fileArray, 1)); cntArray[0] <= lastFile; cntArray[0] = checked((short)unchecked(cntArray[0] + 1)))
+            for (short lastFile = checked((short)Information.UBound(fileArray, 1)); cntArray[0] <= lastFile; cntArray[0] = checked((short)(cntArray[0] + 1)))
             {
                 // InStr is 1-based and returns 0 when "¬" is absent, so a value above 1 means a
                 // non-empty name comes first. For "a.txt¬1,234" it returns 6, which gives "a.txt"
@@ -110,18 +108,17 @@ namespace FileNavigator
                 if (indexArray[0] > 1)
                 {
                     fileIndex = checked(fileIndex + 1);
-                    item = cFileList.Items.Add(Strings.Mid(fileArray[cntArray[0]], 1, checked(indexArray[0] - 1)), 3);
+                    item = Items.Add(Strings.Mid(fileArray[cntArray[0]], 1, checked(indexArray[0] - 1)), 3);
                     System.Windows.Forms.ListViewItem.ListViewSubItemCollection subItems2 = item.SubItems;
                     subItems2.Add("Aplication Type");
                     subItems2.Add(Strings.Mid(fileArray[cntArray[0]], checked(indexArray[0] + 1), Strings.Len(fileArray[cntArray[0]])));
                     subItems2.Add("00/00/0000 00:00:00");
-                    subItems2 = null;
                 }
             }
             // FILE_COUNT counts only the file rows added, while FOLDER_COUNT is the full folder
             // array length.
             mVariables.FILE_COUNT = fileIndex;
-            cFileList.EndUpdate();
+            EndUpdate();
 		}
 	}
 }
