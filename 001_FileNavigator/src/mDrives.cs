@@ -13,16 +13,13 @@ namespace FileNavigator
 		/// </summary>
 		public static string GetLogicalDrives()
 		{
-			string[] array = System.IO.Directory.GetLogicalDrives();
-			string text = "";
-			string text2 = "";
-			string[] array2 = array;
-			for (int i = 0; i < array2.Length; i = checked(i + 1))
+			string[] driveArray = System.IO.Directory.GetLogicalDrives();
+			string stLogicalDrives = "";
+			for (int i = 0; i < driveArray.Length; i = checked(i + 1))
 			{
-				text = array2[i];
-				text2 += text;
+				stLogicalDrives += driveArray[i];
 			}
-			return text2;
+			return stLogicalDrives;
 		}
 
 		public static string IsDriveReady(string stDrivePath)
